@@ -23,7 +23,7 @@ public class GameOver : MonoBehaviour {
 				return;
 			}
 			PlayerMovement movement = player.GetComponent<PlayerMovement> ();
-			movement.velocity = new Vector3 (0, 0, 0);
+			movement.velocity = Vector3.zero;
 			movement.maxVelocity = 0;
 		}
 	}
