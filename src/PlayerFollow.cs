@@ -16,7 +16,6 @@ public class PlayerFollow : MonoBehaviour {
 	/// </summary>
 	void FixedUpdate () {
 		Vector3 targetsPos = target.position;
-		Vector3 position  = new Vector3 (targetsPos.x+6, transform.position.y, transform.position.z);
-		transform.position = position;
+		transform.position = new Vector3 (targetsPos.x+6, transform.position.y, transform.position.z);
 	}
 }
