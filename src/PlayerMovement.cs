@@ -87,7 +87,7 @@ public class PlayerMovement : MonoBehaviour {
 			if (inAir) {
 				anim.speed = 1;
 			} else
-				anim.speed = 1+Vector3.Magnitude (velocity) * 1 / 10;
+				anim.speed = 1+Vector3.Magnitude (velocity) / 10;
 
 
 			// Gravity doubles each minute: 2 at start, 4 at 60 seconds, 8 at 120.
